@@ -369,11 +369,11 @@ namespace Tests {
             }
             // Starts a fresh group, so one press-drag-release is one undo step.
             this.TileEditor.ClearUndoGroup();
-            if ((e.MouseArgs.Button == MouseButtons.Left)) {
+            if ((e.MouseEventArgs.Button == MouseButtons.Left)) {
                 this.UserSetTile(tp, this.LeftTile);
             }
             else {
-                if ((e.MouseArgs.Button == MouseButtons.Right)) {
+                if ((e.MouseEventArgs.Button == MouseButtons.Right)) {
                     this.UserSetTile(tp, this.RightTile);
                 }
             }
@@ -393,11 +393,11 @@ namespace Tests {
             // Z is part of the compare, so toggling Shift over the same cell paints again; staying
             // on one cell adds no duplicate undo entries.
             if ((tp != this.LastMouse)) {
-                if ((e.MouseArgs.Button == MouseButtons.Left)) {
+                if ((e.MouseEventArgs.Button == MouseButtons.Left)) {
                     this.UserSetTile(tp, this.LeftTile);
                 }
                 else {
-                    if ((e.MouseArgs.Button == MouseButtons.Right)) {
+                    if ((e.MouseEventArgs.Button == MouseButtons.Right)) {
                         this.UserSetTile(tp, this.RightTile);
                     }
                 }

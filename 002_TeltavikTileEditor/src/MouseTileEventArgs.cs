@@ -11,11 +11,25 @@ namespace Teltavik.TileEditor
     {
         private MouseEventArgs mMouseEventArgs;
         private Tile mTile;
+        private bool mSelecting;
 
         public MouseTileEventArgs(MouseEventArgs e, Tile t) : base()
         {
             mMouseEventArgs = e;
             mTile = t;
+            Location = t.Location;
+        }
+
+        public MouseTileEventArgs(MouseEventArgs e, TilePoint tp) : this(e, tp, false)
+        {
+        }
+
+        /// <summary>
+        /// Selecting is true while the control lets the user select tiles.
+        /// </summary>
+        public MouseTileEventArgs(MouseEventArgs e, TilePoint tp, bool selecting) : this(e, new Tile(tp))
+        {
+            mSelecting = selecting;
         }
 
         /// <summary>
@@ -36,6 +50,11 @@ namespace Teltavik.TileEditor
         {
             get { return mTile; }
             set { mTile = value; }
+        }
+
+        public bool Selecting
+        {
+            get { return mSelecting; }
         }
     }
 }
