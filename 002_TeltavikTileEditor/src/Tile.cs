@@ -6,6 +6,7 @@ namespace Teltavik.TileEditor
     /// A value type holding a reference to its layer array, so copies of a Tile share and mutate
     /// the same values.
     /// </summary>
+    [System.Serializable]
     public struct Tile
     {
         private TilePoint mLocation;

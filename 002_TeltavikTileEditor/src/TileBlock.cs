@@ -7,10 +7,12 @@ namespace Teltavik.TileEditor
 {
     /// <summary>
     /// An ordered set of tiles, each keeping its own map location and all of its layer values, used
-    /// as the unit that is copied to and pasted from the clipboard.
+    /// as the unit that is copied to and pasted from the clipboard, which serializes it.
     /// </summary>
+    [Serializable]
     public class TileBlock : List<Tile>
     {
+        [NonSerialized]
         private TileEditor mEditor;
 
         public TileBlock(TileEditor parent)

@@ -105,10 +105,8 @@ namespace Teltavik.TileEditor
             mMapHeight = height;
             mMapLayers = layers;
 
-            // ClearMap allocates mTiles and records mOldMapSize as the current size. The ResizeMap
-            // that follows then takes the same-size path, which only builds the image and scroll
-            // bars.
-            ClearMap();
+            // mOldMapSize is still empty, so ResizeMap allocates mTiles and the selection array,
+            // then builds the image and scroll bars.
             ResizeMap();
         }
 
@@ -1179,6 +1177,10 @@ namespace Teltavik.TileEditor
                 if (mMouseDown != null)
                 {
                     TilePoint tp = GetTileFromXY(e.X, e.Y);
+
+                    // The mouse is past the map edge, and -1 indexes would throw.
+                    if (tp.X < 0 || tp.Y < 0)
+                        return;
 
                     if (mAllowSelect)
                     {

@@ -6,6 +6,7 @@ namespace Teltavik.TileEditor
     /// <summary>
     /// Mutable value type: setting X, Y or Z on a copy does not change the original.
     /// </summary>
+    [System.Serializable]
     public struct TilePoint
     {
         private int mX;
