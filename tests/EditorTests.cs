@@ -165,10 +165,12 @@ namespace TileEditorTests
             Host h = new Host();
             string file = Path.GetTempFileName();
             File.WriteAllBytes(file, new byte[10]);
+            h.SetField("mFilename", "kept.dat");
             bool opened = true;
             Form box = Host.Modal(() => opened = (bool)Host.Call(h.Form, "OpenMap", file));
             Assert.False(opened);
             Assert.Equal("Error opening map!", Host.MessageText(box));
+            Assert.Equal("kept.dat", h.Field("mFilename"));
         }
 
         [Fact]
