@@ -148,6 +148,12 @@ namespace Tests {
         }
         
         private void RefreshSelectedTiles() {
+            // GetTileImage loads new bitmaps, so the ones they replace are disposed.
+            foreach (PictureBox img in new PictureBox[] { this.imgLeft, this.imgRight, this.imgLayer0, this.imgLayer1 }) {
+                if ((img.Image != null)) {
+                    img.Image.Dispose();
+                }
+            }
             this.imgLeft.Image = this.GetTileImage(this.LeftTile);
             this.imgRight.Image = this.GetTileImage(this.RightTile);
             TilePoint tp = this.LastMouse;
@@ -341,16 +347,21 @@ namespace Tests {
         private void TileEditor_PaintTile(object sender, TileEventArgs e) {
             int tile = this.TileEditor[e.Location];
             // Works on a clone so whatever InvertBitmap does stays off the bitmap from
-            // GetTileImage.
-            Bitmap bmp = ((Bitmap)(this.GetTileImage(tile).Clone()));
+            // GetTileImage. Each of these bitmaps is new on every paint, so each is disposed.
+            Bitmap img = this.GetTileImage(tile);
+            Bitmap bmp = ((Bitmap)(img.Clone()));
+            img.Dispose();
             if (e.Selected) {
                 // The source is always the top-left 32 x 32 pixels, scaled into the tile's clip
                 // rectangle, which also covers the 16 x 16 zoom.
-                e.PaintArgs.Graphics.DrawImage(TileEditor.InvertBitmap(bmp), e.PaintArgs.ClipRectangle, new Rectangle(0, 0, 32, 32), GraphicsUnit.Pixel);
+                Bitmap inverted = TileEditor.InvertBitmap(bmp);
+                e.PaintArgs.Graphics.DrawImage(inverted, e.PaintArgs.ClipRectangle, new Rectangle(0, 0, 32, 32), GraphicsUnit.Pixel);
+                inverted.Dispose();
             }
             else {
                 e.PaintArgs.Graphics.DrawImage(bmp, e.PaintArgs.ClipRectangle, new Rectangle(0, 0, 32, 32), GraphicsUnit.Pixel);
             }
+            bmp.Dispose();
         }
         
         private void TileEditor_MouseDown(object sender, MouseTileEventArgs e) {
