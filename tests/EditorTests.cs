@@ -104,11 +104,18 @@ namespace TileEditorTests
             ToolStripButton select = h.Button("selectToolStripButton");
             select.PerformClick();
             Assert.True(h.Map.AllowSelect);
+            h.Map[1, 1, 0] = 1;
 
             h.Drag(MouseButtons.Left, 1, 1, 2, 1, 2, 2);
             Assert.Equal(4, h.Map.SelectedTiles.Count);
             Assert.Equal(0, h.Map[1, 1, 1]);
             Assert.Equal(0, h.Map.UndoCount);
+            // A selected tile shows its image inverted.
+            Color tile = Host.Colour(h.Picture("imgLeft"));
+            string file = Path.GetTempFileName();
+            h.Map.SaveMemoryImage(file);
+            using (Bitmap image = new Bitmap(file))
+                Assert.Equal(Color.FromArgb(255 - tile.R, 255 - tile.G, 255 - tile.B), image.GetPixel(48, 48));
 
             Host.Call(h.Map, "OnKeyDown", new KeyEventArgs(Keys.ControlKey | Keys.Control));
             h.Drag(MouseButtons.Left, 5, 5);
@@ -197,7 +204,7 @@ namespace TileEditorTests
             Host.Call(h.Map, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 480));
             Assert.Equal(0, h.Map.ViewingPoint.Y);
             Host.Call(h.Map, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -100000));
-            Assert.Equal(h.Map.VScroll.Maximum, h.Map.ViewingPoint.Y);
+            Assert.Equal(h.Map.VScroll.Maximum - h.Map.VScroll.LargeChange + 1, h.Map.ViewingPoint.Y);
 
             Host.Call(h.Map.VScroll, "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbPosition, 32));
             foreach (Control c in h.Map.Controls)
@@ -209,6 +216,12 @@ namespace TileEditorTests
             // The mouse now points at the map two columns and one row further on.
             h.Drag(MouseButtons.Left, 0, 0);
             Assert.Equal(1, h.Map[2, 1, 1]);
+
+            // Growing the window by more than the offset brings the view back to the top, no
+            // further, and the bar with it.
+            h.Form.Height += 100;
+            Assert.Equal(new Point(64, 0), h.Map.ViewingPoint);
+            Assert.Equal(0, h.Map.VScroll.Value);
             h.Form.Dispose();
         }
 

@@ -47,8 +47,7 @@ namespace Teltavik.TileEditor
 
         public override string ToString()
         {
-            // An int array prints only its type name, not the layer values.
-            return string.Format("{0} Value = {1}",mLocation.ToString(),mValue.ToString());
+            return string.Format("{0} Value = {1}",mLocation.ToString(),string.Join(", ", mValue));
         }
     }
 }

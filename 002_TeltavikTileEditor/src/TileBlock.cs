@@ -104,7 +104,7 @@ namespace Teltavik.TileEditor
             {
                 TilePoint tp = mEditor.FirstSelectedTile;
 
-                if (tp.X >= 0)
+                if (tp.X >= 0 && this.Count > 0)
                 {
                     // Max starts at zero, so the width and height are measured from zero-based map
                     // coordinates.
@@ -128,7 +128,8 @@ namespace Teltavik.TileEditor
                     return new Rectangle(tp.X, tp.Y, ((maxTp.X - minTp.X) + 1), ((maxTp.Y - minTp.Y) + 1));
                 }
 
-                // Same "no selection" marker as a negative X from FirstSelectedTile.
+                // Nothing selected or nothing copied: the same marker as a negative X from
+                // FirstSelectedTile.
                 return new Rectangle(-1, -1, -1, -1);
             }
         }

@@ -189,12 +189,14 @@ namespace Teltavik.TileEditor
             if (mShowHScroll)
             {
                 // Growing the control while scrolled pulls the view back by the amount gained, so
-                // the right edge of the map stays in view.
+                // the right edge of the map stays in view, but never past the origin; the bar
+                // follows the view.
                 if (mLeft > 0)
                 {
                     if (mOldSize.Width < this.Size.Width)
                     {
-                        mLeft -= (this.Size.Width - mOldSize.Width);
+                        mLeft = Math.Max(0, mLeft - (this.Size.Width - mOldSize.Width));
+                        HScroll.Value = mLeft;
                         this.Invalidate();
                     }
                 }
@@ -229,7 +231,8 @@ namespace Teltavik.TileEditor
                 {
                     if (mOldSize.Height < this.Size.Height)
                     {
-                        mTop -= (this.Size.Height - mOldSize.Height);
+                        mTop = Math.Max(0, mTop - (this.Size.Height - mOldSize.Height));
+                        VScroll.Value = mTop;
                         this.Invalidate();
                     }
                 }
@@ -1036,9 +1039,9 @@ namespace Teltavik.TileEditor
             {
                 Rectangle area = mClipboard.PastingGridArea;
 
-                // Compares the tile-unit area against pixel sizes of the control. The rectangle is
-                // trimmed so it never reaches past the map's last column or row.
-                if ((area.X >= this.Width) || (area.Y >= this.Height))
+                // An area starting past the map is rejected. The rectangle is trimmed so it never
+                // reaches past the map's last column or row.
+                if ((area.X >= mMapWidth) || (area.Y >= mMapHeight))
                     return new Rectangle(-1, -1, -1, -1);
                 else
                 {
@@ -1270,14 +1273,14 @@ namespace Teltavik.TileEditor
             if (VScroll.Visible)
             {
                 // Wheel delta is subtracted, so rolling the wheel forward (positive delta) scrolls
-                // up. The result is clamped to the bar's range, because setting Value out of range
-                // throws.
+                // up. The result is clamped to the range the bar's thumb can reach, Maximum -
+                // LargeChange + 1, which also keeps Value from throwing.
                 int value = VScroll.Value - e.Delta;
 
                 if (value < VScroll.Minimum)
                     value = VScroll.Minimum;
-                if (value > VScroll.Maximum)
-                    value = VScroll.Maximum;
+                if (value > VScroll.Maximum - VScroll.LargeChange + 1)
+                    value = VScroll.Maximum - VScroll.LargeChange + 1;
 
                 VScroll.Value = value;
                 // Setting Value does not raise Scroll, so the handler is called directly to update
@@ -1335,10 +1338,16 @@ namespace Teltavik.TileEditor
         // Creates the image that the map will be displayed from
         void CreateMemoryImage()
         {
+            // The image and its Graphics being replaced are released first.
+            if (memG != null)
+                memG.Dispose();
+            if (memImage != null)
+                memImage.Dispose();
+
             memImage = new Bitmap(FullMapWidth, FullMapHeight);
             memG = Graphics.FromImage(memImage);
-            memG.FillRectangle(new SolidBrush(this.BackColor),
-                new Rectangle(0, 0, memImage.Width, memImage.Height));
+            using (SolidBrush brush = new SolidBrush(this.BackColor))
+                memG.FillRectangle(brush, new Rectangle(0, 0, memImage.Width, memImage.Height));
         }
 
         void RepaintTile(TilePoint tile)
@@ -1367,7 +1376,8 @@ namespace Teltavik.TileEditor
 
             // Clears the tile to BackColor first, so drawing from a previous paint never shows
             // through.
-            memG.FillRectangle(new SolidBrush(this.BackColor), tileRect);
+            using (SolidBrush brush = new SolidBrush(this.BackColor))
+                memG.FillRectangle(brush, tileRect);
 
             // Draws background/texts/images
             if (mPaintTile != null)
@@ -1428,8 +1438,11 @@ namespace Teltavik.TileEditor
             if (heightcut > this.Height)
                 heightcut = this.Height;
 
-            g.FillRectangle(new SolidBrush(this.BackColor), widthcut, 0, this.Width - widthcut, this.Height);
-            g.FillRectangle(new SolidBrush(this.BackColor), 0, heightcut, this.Width, this.Height - heightcut);
+            using (SolidBrush brush = new SolidBrush(this.BackColor))
+            {
+                g.FillRectangle(brush, widthcut, 0, this.Width - widthcut, this.Height);
+                g.FillRectangle(brush, 0, heightcut, this.Width, this.Height - heightcut);
+            }
         }
 
         // Repaints the area which needs to be repainted
@@ -1449,13 +1462,14 @@ namespace Teltavik.TileEditor
         public static Bitmap InvertBitmap(Bitmap oldimg)
         {
             ImageAttributes imageAttributes = new ImageAttributes();
-            // The diagonal of -1 negates red, green and blue while keeping alpha. The result is
-            // produced as a new 32 bpp ARGB bitmap.
+            // The diagonal of -1 negates red, green and blue and the last row adds 1, so each
+            // becomes 1 - c, while alpha is kept. The result is produced as a new 32 bpp ARGB
+            // bitmap.
             float[][] colorMatrixElements = {	new float[]{-1, 0,  0,  0, 0},
                                                 new float[]{0,  -1, 0,  0, 0},
                                                 new float[]{0,  0,  -1, 0, 0},
                                                 new float[]{0,  0,  0,  1, 0},
-                                                new float[]{0,  0,  0,  0, 1}};
+                                                new float[]{1,  1,  1,  0, 1}};
             ColorMatrix colorMatrix = new ColorMatrix(colorMatrixElements);
             imageAttributes.SetColorMatrix(colorMatrix);
 
